@@ -1,0 +1,15 @@
+namespace Evnetia.Web.admin
+{
+	public partial class login
+	{
+		protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+		protected global::System.Web.UI.WebControls.TextBox TextBox1;
+		protected global::System.Web.UI.WebControls.RequiredFieldValidator rfv1;
+		protected global::System.Web.UI.WebControls.TextBox TextBox2;
+		protected global::System.Web.UI.WebControls.RequiredFieldValidator rfv2;
+		protected global::System.Web.UI.WebControls.TextBox TextBox3;
+		protected global::System.Web.UI.WebControls.RequiredFieldValidator rfv3;
+		protected global::System.Web.UI.WebControls.Button Button1;
+		protected global::System.Web.UI.WebControls.Label msg;
+	}
+}
