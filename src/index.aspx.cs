@@ -181,7 +181,7 @@ namespace Evnetia.Web
 		
 		protected void Button1_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("goods_list.aspx?goods_name="+goods_name.Text+"&price="+price.SelectedValue);
+			Response.Redirect("index.aspx?goods_name="+goods_name.Text+"&price="+price.SelectedValue);
 		}
 
 	}
