@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/MasterDefault.Master" Title="出错了" %>
+<%@ Page Language="C#" MasterPageFile="~/MasterDefault.Master" Title="出错了" ValidateRequest="false" %>
 <asp:Content ContentPlaceHolderID="ContentPlaceHolder1" runat="server">
 	<h3>出错了</h3>
 	<ul class="err"><%= Server.HtmlEncode(Request["msg"] ?? "").Replace("&lt;li&gt;", "<li>").Replace("&lt;/li&gt;", "</li>") %></ul>
