@@ -84,12 +84,9 @@ public sealed class Browser
 		}
 		foreach (Match area in Regex.Matches(Html, @"<textarea\b[^>]*name=""([^""]*)""[^>]*>(.*?)</textarea>", RegexOptions.Singleline))
 			fields.Add((area.Groups[1].Value, WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'))));
-		foreach (var (name, value) in values)
-		{
-			var full = Regex.Match(Html, @"name=""([^""]*\$)?" + Regex.Escape(name) + @"""") is { Success: true } m ? m.Groups[1].Value + name : name;
-			fields.RemoveAll(f => f.name == full);
-			if (value != null) fields.Add((full, value));
-		}
+		var given = values.Select(v => (name: Regex.Match(Html, @"name=""([^""]*\$)?" + Regex.Escape(v.name) + @"""") is { Success: true } m ? m.Groups[1].Value + v.name : v.name, v.value)).ToList();
+		fields.RemoveAll(f => given.Any(g => g.name == f.name));
+		fields.AddRange(given.Where(g => g.value != null));
 		var submit = Regex.Match(Html, @"<input\b[^>]*type=""(submit|image)""[^>]*name=""([^""]*\$)?" + Regex.Escape(button) + @"""[^>]*>");
 		var buttonName = submit.Groups[2].Value + button;
 		if (submit.Groups[1].Value == "image") { fields.Add((buttonName + ".x", "5")); fields.Add((buttonName + ".y", "5")); }
