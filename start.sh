@@ -9,6 +9,7 @@ cd "$root"
 dotnet build src/Evnetia.Web.csproj -v q -nologo > /dev/null
 dotnet build stubs/SqlServer/SqlServer.csproj -v q -nologo -o stubs/SqlServer/bin/run > /dev/null
 run=$(mktemp -d)
+chmod 755 "$run"
 sed -e "s#@ROOT@#$root#" -e "s#@RUN@#$run#" conf/nginx.conf > "$run/nginx.conf"
 trap 'kill $(jobs -p) 2> /dev/null; rm -rf "$run"' EXIT
 dotnet stubs/SqlServer/bin/run/SqlServer.dll db/schema.sql "$db" 14330 &

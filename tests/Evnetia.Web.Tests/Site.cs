@@ -65,8 +65,8 @@ public sealed class Browser
 		return Html;
 	}
 
-	// Posts the form back as if the button (the end of its name) was clicked, with the page's own
-	// fields and the values given by the ends of their names; a value of type byte[] is a file.
+	// Posts the form back as if the button (the end of its name; null for none) was clicked, with the
+	// page's own fields and the values given by the ends of their names; a byte[] value is a file.
 	public string Post(string button, params (string name, object value)[] values)
 	{
 		var fields = new List<(string name, object value)>();
@@ -87,10 +87,13 @@ public sealed class Browser
 		var given = values.Select(v => (name: Regex.Match(Html, @"name=""([^""]*\$)?" + Regex.Escape(v.name) + @"""") is { Success: true } m ? m.Groups[1].Value + v.name : v.name, v.value)).ToList();
 		fields.RemoveAll(f => given.Any(g => g.name == f.name));
 		fields.AddRange(given.Where(g => g.value != null));
-		var submit = Regex.Match(Html, @"<input\b[^>]*type=""(submit|image)""[^>]*name=""([^""]*\$)?" + Regex.Escape(button) + @"""[^>]*>");
-		var buttonName = submit.Groups[2].Value + button;
-		if (submit.Groups[1].Value == "image") { fields.Add((buttonName + ".x", "5")); fields.Add((buttonName + ".y", "5")); }
-		else fields.Add((buttonName, WebUtility.HtmlDecode(Attr(submit.Value, "value") ?? "")));
+		if (button != null)
+		{
+			var submit = Regex.Match(Html, @"<input\b[^>]*type=""(submit|image)""[^>]*name=""([^""]*\$)?" + Regex.Escape(button) + @"""[^>]*>");
+			var buttonName = submit.Groups[2].Value + button;
+			if (submit.Groups[1].Value == "image") { fields.Add((buttonName + ".x", "5")); fields.Add((buttonName + ".y", "5")); }
+			else fields.Add((buttonName, WebUtility.HtmlDecode(Attr(submit.Value, "value") ?? "")));
+		}
 		var action = new Uri(Address, WebUtility.HtmlDecode(Regex.Match(Html, @"<form\b[^>]*action=""([^""]*)""").Groups[1].Value));
 		HttpContent content;
 		if (fields.Any(f => f.value is byte[]))
@@ -103,6 +106,13 @@ public sealed class Browser
 		}
 		else content = new FormUrlEncodedContent(fields.Select(f => new KeyValuePair<string, string>(f.name, f.value.ToString())));
 		return Read(http.PostAsync(action, content).Result);
+	}
+
+	// Clicks a link that posts the page back (a DataGrid's sort header), found by its text.
+	public string Click(string text)
+	{
+		var target = Regex.Match(Html, @"__doPostBack\(&#39;([^&]*)&#39;,&#39;&#39;\)"">" + Regex.Escape(text) + "<").Groups[1].Value;
+		return Post(null, ("__EVENTTARGET", target));
 	}
 
 	static string Attr(string tag, string name)

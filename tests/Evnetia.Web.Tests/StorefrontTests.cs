@@ -18,7 +18,7 @@ public class StorefrontTests
 		return b;
 	}
 
-	static Browser Login(string name, string password)
+	public static Browser Login(string name, string password)
 	{
 		var b = new Browser();
 		b.Get("/login.aspx");
