@@ -64,8 +64,11 @@ class Tds(Stream stream, SqliteConnection db)
                 Flush();
             }
         }
-        catch (EndOfStreamException) { }
-        catch (IOException) { }
+        catch (Exception e)
+        {
+            // a client that hangs up ends its connection; anything else is told, then ends it too
+            if (e is not EndOfStreamException and not IOException) Console.Error.WriteLine(e);
+        }
         finally { stream.Dispose(); }
     }
 
@@ -93,14 +96,15 @@ class Tds(Stream stream, SqliteConnection db)
         var data = output.ToArray();
         output.SetLength(0);
         byte id = 1;
-        for (int offset = 0; offset < data.Length || offset == 0; offset += PacketSize - 8)
+        int offset = 0;
+        do
         {
             int length = Math.Min(PacketSize - 8, data.Length - offset);
-            bool last = offset + length >= data.Length;
+            bool last = offset + length == data.Length;
             stream.Write([0x04, (byte)(last ? 1 : 0), (byte)((length + 8) >> 8), (byte)(length + 8), 0, 0, id++, 0]);
             stream.Write(data, offset, length);
-            if (last) break;
-        }
+            offset += length;
+        } while (offset < data.Length);
         stream.Flush();
     }
 
