@@ -118,6 +118,7 @@ public class AdminTests
 		var b = new Browser();
 		b.Get("/admin/link_edit.aspx");
 		Assert.Contains("添加成功", b.Post("Button1", ("link_title", t), ("url", "http://" + t + ".example"), ("logo", "/logo.png"), ("is_logo", "1")));
+		Assert.Equal("utf-8", b.Charset);
 		var id = Site.Id("SELECT id FROM V6_link WHERE title=@p0", t);
 		b.Get("/admin/link_edit.aspx?id=" + id);
 		Assert.Contains("修改成功", b.Post("Button1", ("link_title", "友情链接"), ("is_logo", "0")));

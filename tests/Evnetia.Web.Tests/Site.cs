@@ -54,6 +54,7 @@ public sealed class Browser
 	readonly HttpClient http = new(new HttpClientHandler { CookieContainer = new CookieContainer() }) { BaseAddress = new Uri(Site.Url), Timeout = TimeSpan.FromSeconds(120) };
 	public string Html { get; private set; }
 	public Uri Address { get; private set; }
+	public string Charset { get; private set; }
 
 	public string Get(string path) => Read(http.GetAsync(Address == null ? new Uri(path, UriKind.Relative) : new Uri(Address, path)).Result);
 
@@ -61,6 +62,7 @@ public sealed class Browser
 	{
 		Address = response.RequestMessage.RequestUri;
 		Html = response.Content.ReadAsStringAsync().Result;
+		Charset = response.Content.Headers.ContentType?.CharSet;
 		Assert.True(response.IsSuccessStatusCode, Address + ": " + (int)response.StatusCode + "\n" + Html);
 		return Html;
 	}
