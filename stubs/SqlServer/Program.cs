@@ -185,9 +185,7 @@ class Tds(Stream stream, SqliteConnection db)
                     if (type == 0x6D) return data.Length == 8 ? BitConverter.ToDouble(data) : BitConverter.ToSingle(data);
                     if (type == 0x6F)
                         return new DateTime(1900, 1, 1).AddDays(BitConverter.ToInt32(data)).AddMilliseconds(BitConverter.ToUInt32(data, 4) * 10 / 3.0).ToString("yyyy-MM-dd HH:mm:ss.fff");
-                    var bytes = new byte[8];
-                    data.CopyTo(bytes, 0);
-                    return BitConverter.ToInt64(bytes);
+                    return data.Length switch { 1 => data[0], 2 => BitConverter.ToInt16(data), 4 => BitConverter.ToInt32(data), _ => BitConverter.ToInt64(data) };
                 }
             case 0x6A: case 0x6C:
                 {
@@ -330,7 +328,7 @@ class Tds(Stream stream, SqliteConnection db)
                 if (isNull) break;
                 var time = Convert.ToDateTime(value) - new DateTime(1900, 1, 1);
                 Int(time.Days);
-                Int((int)Math.Round((time - TimeSpan.FromDays(time.Days)).TotalMilliseconds * 3 / 10));
+                Int((int)((time - TimeSpan.FromDays(time.Days)).TotalMilliseconds * 3 / 10));
                 break;
             case 0x6A:
                 Byte(isNull ? 0 : 17);
