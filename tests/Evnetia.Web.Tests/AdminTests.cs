@@ -121,10 +121,11 @@ public class AdminTests
 		Assert.Equal("utf-8", b.Charset);
 		var id = Site.Id("SELECT id FROM V6_link WHERE title=@p0", t);
 		b.Get("/admin/link_edit.aspx?id=" + id);
-		Assert.Contains("修改成功", b.Post("Button1", ("link_title", "友情链接"), ("is_logo", "0")));
-		Assert.Equal("友情链接|0", Site.Sql("SELECT title || '|' || is_logo FROM V6_link WHERE id=@p0", id));
+		Assert.Contains("修改成功", b.Post("Button1", ("link_title", t + "改"), ("is_logo", "0")));
+		Assert.Equal(t + "改|0", Site.Sql("SELECT title || '|' || is_logo FROM V6_link WHERE id=@p0", id));
 		b.Get("/admin/link.aspx");
-		Assert.Equal(["友情链接"], Column(b.Post("Button1", ("keyword", t)), "link_title"));
+		Assert.Equal([t + "改"], Column(b.Post("Button1", ("keyword", t + "改")), "link_title"));
+		Assert.Equal([t + "改"], Column(b.Post("Button1", ("keyword", "//" + t)), "link_title"));
 		b.Post("Button2", ("id", id.ToString()));
 		Assert.Equal(0, Site.Id("SELECT COUNT(1) FROM V6_link WHERE id=@p0", id));
 	}
