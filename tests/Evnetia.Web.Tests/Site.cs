@@ -88,7 +88,7 @@ public sealed class Browser
 			fields.Add((area.Groups[1].Value, WebUtility.HtmlDecode(area.Groups[2].Value.TrimStart('\r', '\n'))));
 		var given = values.Select(v => (name: Regex.Match(Html, @"name=""([^""]*\$)?" + Regex.Escape(v.name) + @"""") is { Success: true } m ? m.Groups[1].Value + v.name : v.name, v.value)).ToList();
 		fields.RemoveAll(f => given.Any(g => g.name == f.name));
-		fields.AddRange(given.Where(g => g.value != null));
+		fields.AddRange(given);
 		if (button != null)
 		{
 			var submit = Regex.Match(Html, @"<input\b[^>]*type=""(submit|image)""[^>]*name=""([^""]*\$)?" + Regex.Escape(button) + @"""[^>]*>");
