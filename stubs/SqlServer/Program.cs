@@ -230,8 +230,9 @@ class Tds(Stream stream, SqliteConnection db)
                 cmd.CommandText = ToSqlite(sql);
                 cmd.Parameters.AddRange(parameters);
                 using var reader = cmd.ExecuteReader();
+                var origins = reader.FieldCount > 0 ? reader.GetSchemaTable().Rows : null;
                 for (int i = 0; i < reader.FieldCount; i++)
-                    columns.Add((reader.GetName(i), DeclaredType(reader, i)));
+                    columns.Add((reader.GetName(i), DeclaredType(reader, origins[i], i, sql)));
                 while (reader.Read())
                 {
                     var row = new object[reader.FieldCount];
@@ -292,15 +293,37 @@ class Tds(Stream stream, SqliteConnection db)
         Done(0xFE, 0, 0, 0);
     }
 
-    static string DeclaredType(SqliteDataReader reader, int i)
+    const string DecimalPattern = @"^(decimal|numeric)\((\d+),(\d+)\)";
+
+    // GetDataTypeName gives a decimal column's type without its "(18,2)", and an expression's by its first value:
+    // a decimal column's declaration is read from its table, and an expression such as buy_num*price2+add_money
+    // that names decimal columns is a decimal of their largest scale, as SQL Server types + and int * decimal
+    string DeclaredType(SqliteDataReader reader, System.Data.DataRow origin, int i, string sql)
     {
-        try { return reader.GetDataTypeName(i).ToLowerInvariant(); }
-        catch (InvalidOperationException) { return ""; }
+        string declared;
+        try { declared = reader.GetDataTypeName(i).ToLowerInvariant(); }
+        catch (InvalidOperationException) { declared = ""; }
+        var table = origin["BaseTableName"] as string;
+        if (table != null && declared != "decimal" && declared != "numeric") return declared;
+        var names = table != null ? [(string)origin["BaseColumnName"]]
+            : Regex.Match(sql, @"([\w.]+(?:\s*[-+*]\s*[\w.]+)+)\s+AS\s+" + Regex.Escape(reader.GetName(i)) + @"\b", RegexOptions.IgnoreCase)
+                .Groups[1].Value.Split('+', '-', '*').Select(name => name.Trim().Split('.')[^1]);
+        using var cmd = db.CreateCommand();
+        cmd.CommandText = "SELECT lower(p.type) FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table' AND m.name = coalesce($table, m.name) AND p.name = $column";
+        var scales = names.Select(name =>
+        {
+            cmd.Parameters.Clear();
+            cmd.Parameters.AddWithValue("$table", (object)table ?? DBNull.Value);
+            cmd.Parameters.AddWithValue("$column", name);
+            return Regex.Match(cmd.ExecuteScalar() as string ?? "", DecimalPattern);
+        }).Where(type => type.Success).ToList();
+        if (scales.Count == 0) return declared;
+        return table != null ? scales[0].Value : $"decimal(38,{scales.Max(type => int.Parse(type.Groups[3].Value))})";
     }
 
     static (byte code, int length, int precision, int scale) WireType(string declared, IEnumerable<object> values)
     {
-        var decimalType = Regex.Match(declared, @"^(decimal|numeric)\((\d+),(\d+)\)");
+        var decimalType = Regex.Match(declared, DecimalPattern);
         if (decimalType.Success) return (0x6A, 17, int.Parse(decimalType.Groups[2].Value), int.Parse(decimalType.Groups[3].Value));
         if (declared.Contains("date")) return (0x6F, 8, 0, 0);
         if (declared == "bigint") return (0x26, 8, 0, 0);

@@ -57,16 +57,19 @@ public class AdminTests
 	}
 
 	[Fact]
-	public void Goods_list_searches_by_name_and_sorts_by_a_column()
+	public void Goods_list_searches_by_name_and_sorts_by_name_and_by_amount()
 	{
 		var t = Tag();
-		foreach (var n in new[] { "b", "a", "c" }) StorefrontGoodsTests.Goods(t + n, 1, 10);
+		foreach (var (n, price) in new[] { ("b", 300), ("a", 1200), ("c", 99) }) StorefrontGoodsTests.Goods(t + n, 1, price);
 		var b = new Browser();
 		b.Get("/admin/goods.aspx");
 		b.Post("Button1", ("keyword", t));
 		Assert.Equal([t + "c", t + "a", t + "b"], Column(b.Html, "goods_name"));
 		b.Click("商品名称");
 		Assert.Equal([t + "c", t + "b", t + "a"], Column(b.Html, "goods_name"));
+		b.Click("商城价");
+		Assert.Equal([t + "a", t + "b", t + "c"], Column(b.Html, "goods_name"));
+		Assert.Contains("<td>1200.00</td>", b.Html);
 	}
 
 	[Fact]
@@ -148,7 +151,7 @@ public class AdminTests
 		Assert.Contains("交易成功", member.Get("/user/myorder.aspx"));
 		Batch("/admin/order.aspx", "Button4", id);
 		Assert.Contains("交易失败", member.Get("/user/myorder.aspx"));
-		Assert.Matches(@"id=""price_total"">186(\.0+)?<", b.Get("/admin/order_dis.aspx?id=" + id));
+		Assert.Matches(@"id=""price_total"">186\.00<", b.Get("/admin/order_dis.aspx?id=" + id));
 		Assert.Contains("工商银行", b.Html);
 		Batch("/admin/order.aspx", "Button2", id);
 		Assert.Equal(0, Site.Id("SELECT COUNT(1) FROM V6_order WHERE id=@p0", id));

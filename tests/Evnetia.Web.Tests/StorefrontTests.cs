@@ -107,5 +107,5 @@ public class StorefrontTests
 	}
 
 	[Fact]
-	public void Payment_page_opens() => Assert.Contains("付款方式", new Browser().Get("/pay.aspx"));
+	public void Payment_page_opens() => Assert.Contains("银行转账", new Browser().Get("/pay.aspx"));
 }
