@@ -230,9 +230,9 @@ class Tds(Stream stream, SqliteConnection db)
                 cmd.CommandText = ToSqlite(sql);
                 cmd.Parameters.AddRange(parameters);
                 using var reader = cmd.ExecuteReader();
-                var origins = reader.FieldCount > 0 ? reader.GetSchemaTable().Rows : null;
+                var origins = new Lazy<System.Data.DataRowCollection>(() => reader.GetSchemaTable().Rows);
                 for (int i = 0; i < reader.FieldCount; i++)
-                    columns.Add((reader.GetName(i), DeclaredType(reader, origins[i], i, sql)));
+                    columns.Add((reader.GetName(i), DeclaredType(reader, origins, i, sql)));
                 while (reader.Read())
                 {
                     var row = new object[reader.FieldCount];
@@ -298,16 +298,25 @@ class Tds(Stream stream, SqliteConnection db)
     // GetDataTypeName gives a decimal column's type without its "(18,2)", and an expression's by its first value:
     // a decimal column's declaration is read from its table, and an expression such as buy_num*price2+add_money
     // that names decimal columns is a decimal of their largest scale, as SQL Server types + and int * decimal
-    string DeclaredType(SqliteDataReader reader, System.Data.DataRow origin, int i, string sql)
+    string DeclaredType(SqliteDataReader reader, Lazy<System.Data.DataRowCollection> origins, int i, string sql)
     {
         string declared;
         try { declared = reader.GetDataTypeName(i).ToLowerInvariant(); }
         catch (InvalidOperationException) { declared = ""; }
-        var table = origin["BaseTableName"] as string;
-        if (table != null && declared != "decimal" && declared != "numeric") return declared;
-        var names = table != null ? [(string)origin["BaseColumnName"]]
-            : Regex.Match(sql, @"([\w.]+(?:\s*[-+*]\s*[\w.]+)+)\s+AS\s+" + Regex.Escape(reader.GetName(i)) + @"\b", RegexOptions.IgnoreCase)
-                .Groups[1].Value.Split('+', '-', '*').Select(name => name.Trim().Split('.')[^1]);
+        string table = null;
+        IEnumerable<string> names;
+        if (declared == "decimal" || declared == "numeric")
+        {
+            var origin = origins.Value[i];
+            table = (string)origin["BaseTableName"];
+            names = [(string)origin["BaseColumnName"]];
+        }
+        else
+        {
+            var expression = Regex.Match(sql, @"([\w.]+(?:\s*[-+*]\s*[\w.]+)+)\s+AS\s+" + Regex.Escape(reader.GetName(i)) + @"\b", RegexOptions.IgnoreCase);
+            if (!expression.Success) return declared;
+            names = expression.Groups[1].Value.Split('+', '-', '*').Select(name => name.Trim().Split('.')[^1]);
+        }
         using var cmd = db.CreateCommand();
         cmd.CommandText = "SELECT lower(p.type) FROM sqlite_master m, pragma_table_info(m.name) p WHERE m.type = 'table' AND m.name = coalesce($table, m.name) AND p.name = $column";
         var scales = names.Select(name =>
