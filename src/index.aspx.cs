@@ -153,7 +153,7 @@ namespace Evnetia.Web
 			conn.Close();
 
 			//输出分页
-			page_list.Text = "共" + record_count + "条记录，<a href=\"?class_id=" + Request["class_id"] + "&module=" + Request["module"] + "&goods_name=" + Request["goods_name"] + "&price=" + Request["price"] + "&page=" + (abs_page - 1) + "\">上一页</a>&nbsp;";
+			page_list.Text = "共" + record_count + "条记录，<a href=\"?class_id=" + HttpUtility.UrlEncode(Request["class_id"]) + "&module=" + HttpUtility.UrlEncode(Request["module"]) + "&goods_name=" + HttpUtility.UrlEncode(Request["goods_name"]) + "&price=" + HttpUtility.UrlEncode(Request["price"]) + "&page=" + (abs_page - 1) + "\">上一页</a>&nbsp;";
 			Int32 start_num = abs_page - 5;
 			Int32 end_num = abs_page + 5;
 			if (start_num < 1)
@@ -172,16 +172,16 @@ namespace Evnetia.Web
 				}
 				else
 				{
-					page_list.Text = page_list.Text + "<a href=\"?class_id=" + Request["class_id"] + "&module=" + Request["module"] + "&goods_name=" + Request["goods_name"] + "&price=" + Request["price"] + "&page=" + i + "\">[" + i + "]</a>&nbsp;";
+					page_list.Text = page_list.Text + "<a href=\"?class_id=" + HttpUtility.UrlEncode(Request["class_id"]) + "&module=" + HttpUtility.UrlEncode(Request["module"]) + "&goods_name=" + HttpUtility.UrlEncode(Request["goods_name"]) + "&price=" + HttpUtility.UrlEncode(Request["price"]) + "&page=" + i + "\">[" + i + "]</a>&nbsp;";
 				}
 			}
-			page_list.Text = page_list.Text + "<a href=\"?class_id=" + Request["class_id"] + "&module=" + Request["module"] + "&goods_name=" + Request["goods_name"] + "&price=" + Request["price"] + "&page=" + (abs_page + 1) + "\">下一页</a>";
+			page_list.Text = page_list.Text + "<a href=\"?class_id=" + HttpUtility.UrlEncode(Request["class_id"]) + "&module=" + HttpUtility.UrlEncode(Request["module"]) + "&goods_name=" + HttpUtility.UrlEncode(Request["goods_name"]) + "&price=" + HttpUtility.UrlEncode(Request["price"]) + "&page=" + (abs_page + 1) + "\">下一页</a>";
 		}
 		
 		
 		protected void Button1_Click(object sender, System.EventArgs e)
 		{
-			Response.Redirect("index.aspx?goods_name="+goods_name.Text+"&price="+price.SelectedValue);
+			Response.Redirect("index.aspx?goods_name="+HttpUtility.UrlEncode(goods_name.Text)+"&price="+HttpUtility.UrlEncode(price.SelectedValue));
 		}
 
 	}

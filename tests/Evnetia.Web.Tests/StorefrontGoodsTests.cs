@@ -49,12 +49,12 @@ public class StorefrontGoodsTests
 	[Fact]
 	public void More_than_eight_goods_page_on()
 	{
-		var t = Tag();
+		var t = Tag() + "\"";
 		for (int i = 0; i < 10; i++) Goods(t + i, 3, 10);
 		var b = new Browser();
-		Assert.Equal(8, Listed(b.Get("index.aspx?goods_name=" + t)).Count);
+		Assert.Equal(8, Listed(b.Get("index.aspx?goods_name=" + Uri.EscapeDataString(t))).Count);
 		Assert.Contains("共10条记录", b.Html);
-		Assert.Equal([t + 1, t + 0], Listed(b.Get("index.aspx?goods_name=" + t + "&page=2")));
+		Assert.Equal([t + 1, t + 0], Listed(b.Get(Regex.Match(b.Html, @"href=""([^""]*)"">下一页").Groups[1].Value)));
 	}
 
 	[Fact]
