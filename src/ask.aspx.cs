@@ -45,8 +45,9 @@ namespace Evnetia.Web
 			int p_count = ds.Tables[0].Rows.Count;
 			int p_num = p_count / page_size;
 			if(Request["page"] != null && Request["page"] != ""){
-				p_now = int.Parse(Request["page"]);
+				int.TryParse(Request["page"], out p_now);
 			}
+			if (p_now < 1) p_now = 1;
 			int tmp_p = p_count % page_size;
 			if(tmp_p == 0)
 				tmp_p = p_num;
@@ -86,8 +87,10 @@ namespace Evnetia.Web
 				if (Session["V6CheckCode"] == null) {	// 验证码错误
 					msg.Text = "验证码不对";
 				} else if (valid_code.Text != Session["V6CheckCode"].ToString()) {
+					Session.Remove("V6CheckCode");	// 验证码只用一次
 					msg.Text = "验证码不对";
 				} else {
+					Session.Remove("V6CheckCode");
 					btn1_submit();
 				}
 			}

@@ -31,10 +31,12 @@ namespace Evnetia.Web.admin
 				}
 				else if (TextBox3.Text != Session["V6CheckCode"].ToString())
 				{
+					Session.Remove("V6CheckCode"); // 验证码只用一次
 					msg.Text = "验证码不对";
 				}
 				else
 				{
+					Session.Remove("V6CheckCode");
 					string strConn = ConfigurationManager.ConnectionStrings["strConn"].ToString();
 					string u = V6.ChkSql(TextBox1.Text);
 					string p = FormsAuthentication.HashPasswordForStoringInConfigFile(TextBox2.Text, "MD5");
@@ -61,6 +63,7 @@ namespace Evnetia.Web.admin
 						dr.Close();
 
 						cmd1.ExecuteNonQuery();
+						conn.Close();
 
 						Session["evnetia_admin"] = u;
 						Response.Redirect("./");

@@ -69,14 +69,15 @@ namespace Evnetia.Web.user
 					dr2.Close();
 					cmd3.ExecuteNonQuery();
 				}
+				conn.Close();
 				Response.Redirect("shop_car.aspx");
 			}
 			else
 			{
 				dr.Close();
+				conn.Close();
 				Response.Redirect("/err.aspx?msg=<li>没有找到你要查看的商品</li>");
 			}
-			conn.Close();
 		}
 	}
 }
