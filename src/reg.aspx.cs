@@ -69,14 +69,14 @@ namespace Evnetia.Web
 
 			cmd.Parameters.Add("@user_name", SqlDbType.NVarChar, 50).Value = TextBox1.Text.Replace("'", "");
 			cmd.Parameters.Add("@user_pass", SqlDbType.NVarChar, 50).Value = FormsAuthentication.HashPasswordForStoringInConfigFile(TextBox2.Text, "MD5");
-			cmd.Parameters.Add("@true_name", SqlDbType.NVarChar, 50).Value = TextBox4.Text.Replace("'", "");
+			cmd.Parameters.Add("@true_name", SqlDbType.NVarChar, 50).Value = TextBox4.Text;
 			cmd.Parameters.Add("@sex", SqlDbType.NVarChar, 50).Value = RadioButtonList1.SelectedValue;
 			cmd.Parameters.Add("@province", SqlDbType.NVarChar, 50).Value = TextBox_province.Text;
 			cmd.Parameters.Add("@city", SqlDbType.NVarChar, 50).Value = TextBox_city.Text;
-			cmd.Parameters.Add("@address", SqlDbType.NVarChar, 50).Value = TextBox5.Text.Replace("'", "");
-			cmd.Parameters.Add("@zip", SqlDbType.NVarChar, 50).Value = TextBox6.Text.Replace("'", "");
-			cmd.Parameters.Add("@tel", SqlDbType.NVarChar, 50).Value = tel.Text.Replace("'", "");
-			cmd.Parameters.Add("@email", SqlDbType.NVarChar, 50).Value = TextBox7.Text.Replace("'", "");
+			cmd.Parameters.Add("@address", SqlDbType.NVarChar, 50).Value = TextBox5.Text;
+			cmd.Parameters.Add("@zip", SqlDbType.NVarChar, 50).Value = TextBox6.Text;
+			cmd.Parameters.Add("@tel", SqlDbType.NVarChar, 50).Value = tel.Text;
+			cmd.Parameters.Add("@email", SqlDbType.NVarChar, 50).Value = TextBox7.Text;
 			cmd.Parameters.Add("@reg_ip", SqlDbType.NVarChar, 50).Value = Request.ServerVariables["REMOTE_ADDR"].Replace("'", "");
 			cmd.ExecuteNonQuery();
 			conn.Close();

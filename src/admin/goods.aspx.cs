@@ -60,7 +60,7 @@ namespace Evnetia.Web.admin
         }
         protected void search(object sender, EventArgs e)
         {
-            Response.Redirect("goods.aspx?keyword=" + keyword.Text);
+            Response.Redirect("goods.aspx?keyword=" + HttpUtility.UrlEncode(keyword.Text));
         }
         protected void SortGrid(object sender, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
         {

@@ -101,7 +101,7 @@ namespace Evnetia.Web.admin
         /// </summary>
         protected void search(object sender, EventArgs e)
         {
-            base.Response.Redirect("link.aspx?keyword=" + this.keyword.Text);
+            base.Response.Redirect("link.aspx?keyword=" + HttpUtility.UrlEncode(this.keyword.Text));
         }
     }
 }

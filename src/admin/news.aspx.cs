@@ -54,7 +54,7 @@ namespace Evnetia.Web.admin
         }
         public void search(object sender,EventArgs e)
         {
-            Response.Redirect("news.aspx?keyword="+keyword.Text);
+            Response.Redirect("news.aspx?keyword="+HttpUtility.UrlEncode(keyword.Text));
         }
         public void SortGrid(object sender, System.Web.UI.WebControls.DataGridSortCommandEventArgs e)
         {

@@ -58,7 +58,7 @@ namespace Evnetia.Web.admin
         {
             SqlConnection selectCommand = new SqlConnection(this.strConn);
             string sqlCommand = "SELECT O.id, O.goods_id, G.goods_name, O.user_name, V6_user.true_name, G.price2, O.buy_num, O.order_time, O.flag FROM V6_goods G INNER JOIN V6_order O ON G.id=O.goods_id INNER JOIN V6_user ON O.user_name=V6_user.user_name WHERE O.flag<>0";
-            string keyword = V6.ChkSql(base.Request["keyword"]);
+            string keyword = base.Request["keyword"];
             string str3 = V6.ChkSql(base.Request["keyword_type"]);
             // A column name cannot be passed as a parameter, so only identifier-like text such as
             // "O.user_name" is appended. Any other value drops the filter and every row is listed.
@@ -169,7 +169,7 @@ namespace Evnetia.Web.admin
         {
             // Puts the search terms in the query string so that the redirected GET request applies
             // them in data_grid.
-            base.Response.Redirect("order.aspx?keyword=" + base.Request.Form["keyword"] + "&keyword_type=" + base.Request.Form["keyword_type"]);
+            base.Response.Redirect("order.aspx?keyword=" + HttpUtility.UrlEncode(base.Request.Form["keyword"]) + "&keyword_type=" + base.Request.Form["keyword_type"]);
         }
     }
 }

@@ -51,7 +51,7 @@ namespace Evnetia.Web.admin
         {
             SqlConnection selectCommand = new SqlConnection(this.strConn);
             string sqlCommand = "SELECT id, user_name, true_name, sex, tel, email, is_lock FROM V6_user";
-            string keyword = V6.ChkSql(base.Request["keyword"]);
+            string keyword = base.Request["keyword"];
             string str3 = V6.ChkSql(base.Request["keyword_type"]);
             // Only identifier-like column names are appended. Any other value drops the WHERE
             // clause.
@@ -130,7 +130,7 @@ namespace Evnetia.Web.admin
         {
             // Carries the search terms in the query string so that data_grid can read them after
             // the redirect.
-            base.Response.Redirect("user.aspx?keyword=" + this.keyword.Text + "&keyword_type=" + this.keyword_type.SelectedValue);
+            base.Response.Redirect("user.aspx?keyword=" + HttpUtility.UrlEncode(this.keyword.Text) + "&keyword_type=" + this.keyword_type.SelectedValue);
         }
 
         protected void un_lock(object sender, EventArgs e)

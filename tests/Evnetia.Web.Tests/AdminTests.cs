@@ -166,6 +166,8 @@ public class AdminTests
 		var b = new Browser();
 		Assert.Contains(name, b.Get("/admin/user.aspx"));
 		Assert.Equal([name], Column(b.Post("Button1", ("keyword", name), ("keyword_type", "user_name")), "user_name"));
+		Site.Sql("UPDATE V6_user SET true_name=@p0 WHERE id=@p1", "O'" + name, id);
+		Assert.Equal([name], Column(b.Post("Button1", ("keyword", "O'" + name), ("keyword_type", "true_name")), "user_name"));
 		b.Post("Button3", ("id", id.ToString()));
 		Assert.Contains("您的帐户已被锁定", StorefrontTests.Login(name, "secret1").Html);
 		Batch("/admin/user.aspx", "Button4", id);

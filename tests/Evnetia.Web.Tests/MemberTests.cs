@@ -60,11 +60,11 @@ public class MemberTests
 	{
 		var b = StorefrontTests.Member(StorefrontTests.NewName(), sex: "1");
 		b.Get("/user/edit_info.aspx");
-		Assert.Contains("value=\"深南大道1号\"", b.Html);
+		Assert.Contains("value=\"Queen&#39;s Road 1\"", b.Html);
 		Assert.Matches(@"value=""1"" checked=""checked""", b.Html);
-		Assert.Contains("修改成功", b.Post("Button1", ("TextBox4", "李四"), ("RadioButtonList1", "0"), ("province", "浙江"), ("city", "杭州"), ("TextBox6", "310000")));
+		Assert.Contains("修改成功", b.Post("Button1", ("TextBox4", "O'Brien"), ("RadioButtonList1", "0"), ("province", "浙江"), ("city", "杭州"), ("TextBox6", "310000")));
 		b.Get("/user/edit_info.aspx");
-		Assert.Contains("value=\"李四\"", b.Html);
+		Assert.Contains("value=\"O&#39;Brien\"", b.Html);
 		Assert.Contains("value=\"杭州\"", b.Html);
 		Assert.Matches(@"value=""0"" checked=""checked""", b.Html);
 	}

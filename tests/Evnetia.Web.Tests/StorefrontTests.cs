@@ -13,7 +13,7 @@ public class StorefrontTests
 		var b = new Browser();
 		b.Get("/reg.aspx");
 		b.Post("Button1", ("TextBox1", name), ("TextBox2", "secret1"), ("TextBox3", confirm), ("TextBox4", "张三"),
-			("RadioButtonList1", sex), ("TextBox_province", "广东"), ("TextBox_city", "深圳"), ("TextBox5", "深南大道1号"),
+			("RadioButtonList1", sex), ("TextBox_province", "广东"), ("TextBox_city", "深圳"), ("TextBox5", "Queen's Road 1"),
 			("TextBox6", "518000"), ("tel", "0755-1234567"), ("TextBox7", "zs@example.cn"));
 		return b;
 	}
