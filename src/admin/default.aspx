@@ -1,4 +1,4 @@
-<%@ Page Language="C#" AutoEventWireup="false" CodeBehind="_default.aspx.cs" Inherits="Evnetia.Web.admin._default" %>
+<%@ Page Language="C#" AutoEventWireup="false" CodeBehind="default.aspx.cs" Inherits="Evnetia.Web.admin._default" %>
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Frameset//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-frameset.dtd">
 <html>
 <head><meta charset="utf-8" /><title>后台管理</title></head>
