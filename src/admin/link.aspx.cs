@@ -27,15 +27,15 @@ namespace Evnetia.Web.admin
         /// </summary>
         private void data_grid()
         {
-            SqlConnection selectCommand = new SqlConnection(strConn);
-            string sqlCommand = "SELECT * FROM V6_link";
+            SqlConnection connection = new SqlConnection(strConn);
+            string cmdText = "SELECT * FROM V6_link";
             string keyword = V6.ChkSql(Request["keyword"]);
             // When the keyword is null or empty, no filter is added and every link is listed.
             if ((keyword != null) && (keyword != ""))
             {
-                sqlCommand = sqlCommand + " WHERE title LIKE @keyword OR [url] LIKE @keyword";
+                cmdText = cmdText + " WHERE title LIKE @keyword OR [url] LIKE @keyword";
             }
-            SqlDataAdapter adapter = new SqlDataAdapter(sqlCommand, selectCommand);
+            SqlDataAdapter adapter = new SqlDataAdapter(cmdText, connection);
             adapter.SelectCommand.Parameters.AddWithValue("@keyword", "%" + keyword + "%");
             DataSet dataSet = new DataSet();
             adapter.Fill(dataSet, "list");
@@ -52,11 +52,11 @@ namespace Evnetia.Web.admin
         /// </summary>
         protected void del(object sender, EventArgs e)
         {
-            string str = V6.ChkSql(base.Request.Form["id"]);
-            if ((str != "") && Regex.IsMatch(str ?? "", @"^\d+(,\d+)*$"))
+            string chk_id = V6.ChkSql(base.Request.Form["id"]);
+            if ((chk_id != "") && Regex.IsMatch(chk_id, @"^\d+(,\d+)*$"))
             {
                 SqlConnection connection = new SqlConnection(strConn);
-                string cmdText = "DELETE FROM V6_link WHERE id IN (" + str + ")";
+                string cmdText = "DELETE FROM V6_link WHERE id IN (" + chk_id + ")";
                 SqlCommand command = new SqlCommand(cmdText, connection);
                 connection.Open();
                 command.ExecuteNonQuery();

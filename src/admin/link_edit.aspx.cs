@@ -25,25 +25,25 @@ namespace Evnetia.Web.admin
 
         /// <summary>
         /// Saves the form. When an id is present in the request, the existing link is updated;
-        /// otherwise a new one is inserted. The verb in str feeds the success message.
+        /// otherwise a new one is inserted. The verb in op_type feeds the success message.
         /// </summary>
         protected void btn1_click(object sender, EventArgs e)
         {
-            string str;
-            string str2 = null;
+            string op_type;
+            string chk_id = null;
             SqlConnection connection = new SqlConnection(strConn);
             if (Request["id"] != null)
             {
                 // ChkInt checks the id before it is bound. @id is added only on this update
                 // branch.
-                str2 = V6.ChkInt(Request["id"], base.Page);
+                chk_id = V6.ChkInt(Request["id"], base.Page);
                 this.strSql = "UPDATE V6_link SET title=@title, url=@url, logo=@logo, is_logo=@is_logo WHERE id=@id";
-                str = "修改";
+                op_type = "修改";
             }
             else
             {
                 this.strSql = "INSERT INTO V6_link (title, url, logo, is_logo) VALUES (@title, @url, @logo, @is_logo)";
-                str = "添加";
+                op_type = "添加";
             }
             SqlCommand command = new SqlCommand(this.strSql, connection);
             command.Parameters.AddWithValue("@title", link_title.Text);
@@ -52,14 +52,14 @@ namespace Evnetia.Web.admin
             // is_logo stores the selected radio value as given, which is also the value data_field
             // restores.
             command.Parameters.AddWithValue("@is_logo", is_logo.SelectedValue);
-            if (str2 != null)
+            if (chk_id != null)
             {
-                command.Parameters.AddWithValue("@id", str2);
+                command.Parameters.AddWithValue("@id", chk_id);
             }
             connection.Open();
             command.ExecuteNonQuery();
             connection.Close();
-            V6.OK(str + "成功", "/admin/link.aspx", base.Page);
+            V6.OK(op_type + "成功", "/admin/link.aspx", base.Page);
         }
 
         protected override void OnInit(EventArgs e)

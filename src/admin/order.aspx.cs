@@ -37,11 +37,11 @@ namespace Evnetia.Web.admin
         /// </summary>
         private void batch_do(int type_code)
         {
-            string str = V6.ChkSql(base.Request.Form["id"]);
-            if ((str != "") && Regex.IsMatch(str ?? "", @"^\d+(,\d+)*$"))
+            string chk_id = V6.ChkSql(base.Request.Form["id"]);
+            if ((chk_id != "") && Regex.IsMatch(chk_id, @"^\d+(,\d+)*$"))
             {
                 SqlConnection connection = new SqlConnection(this.strConn);
-                string cmdText = "UPDATE V6_order SET flag=" + type_code + " WHERE id IN (" + str + ")";
+                string cmdText = "UPDATE V6_order SET flag=" + type_code + " WHERE id IN (" + chk_id + ")";
                 SqlCommand command = new SqlCommand(cmdText, connection);
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -56,17 +56,17 @@ namespace Evnetia.Web.admin
         /// </summary>
         private void data_grid()
         {
-            SqlConnection selectCommand = new SqlConnection(this.strConn);
-            string sqlCommand = "SELECT O.id, O.goods_id, G.goods_name, O.user_name, V6_user.true_name, G.price2, O.buy_num, O.order_time, O.flag FROM V6_goods G INNER JOIN V6_order O ON G.id=O.goods_id INNER JOIN V6_user ON O.user_name=V6_user.user_name WHERE O.flag<>0";
+            SqlConnection connection = new SqlConnection(this.strConn);
+            string cmdText = "SELECT O.id, O.goods_id, G.goods_name, O.user_name, V6_user.true_name, G.price2, O.buy_num, O.order_time, O.flag FROM V6_goods G INNER JOIN V6_order O ON G.id=O.goods_id INNER JOIN V6_user ON O.user_name=V6_user.user_name WHERE O.flag<>0";
             string keyword = base.Request["keyword"];
-            string str3 = V6.ChkSql(base.Request["keyword_type"]);
+            string chk_keyword_type = V6.ChkSql(base.Request["keyword_type"]);
             // A column name cannot be passed as a parameter, so only identifier-like text such as
             // "O.user_name" is appended. Any other value drops the filter and every row is listed.
-            if ((str3 != null) && (str3 != "") && Regex.IsMatch(str3, @"^[A-Za-z_][A-Za-z0-9_.]*$"))
+            if ((chk_keyword_type != null) && (chk_keyword_type != "") && Regex.IsMatch(chk_keyword_type, @"^[A-Za-z_][A-Za-z0-9_.]*$"))
             {
-                sqlCommand = sqlCommand + " AND " + str3 + " LIKE @keyword";
+                cmdText = cmdText + " AND " + chk_keyword_type + " LIKE @keyword";
             }
-            SqlDataAdapter adapter = new SqlDataAdapter(sqlCommand, selectCommand);
+            SqlDataAdapter adapter = new SqlDataAdapter(cmdText, connection);
             // The parameter is added even when the query does not use it. An empty keyword becomes
             // "%%", which matches every non-null value.
             adapter.SelectCommand.Parameters.AddWithValue("@keyword", "%" + keyword + "%");
@@ -85,11 +85,11 @@ namespace Evnetia.Web.admin
         /// </summary>
         public void del(object sender, EventArgs e)
         {
-            string str = V6.ChkSql(base.Request.Form["id"]);
-            if ((str != "") && Regex.IsMatch(str ?? "", @"^\d+(,\d+)*$"))
+            string chk_id = V6.ChkSql(base.Request.Form["id"]);
+            if ((chk_id != "") && Regex.IsMatch(chk_id, @"^\d+(,\d+)*$"))
             {
                 SqlConnection connection = new SqlConnection(this.strConn);
-                string cmdText = "DELETE FROM V6_order WHERE id IN (" + str + ")";
+                string cmdText = "DELETE FROM V6_order WHERE id IN (" + chk_id + ")";
                 SqlCommand command = new SqlCommand(cmdText, connection);
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -100,19 +100,19 @@ namespace Evnetia.Web.admin
 
         /// <summary>
         /// Maps flag 1, 2 and 3 to coloured status HTML, and any other number to empty text. It
-        /// throws if str is null or not numeric.
+        /// throws if value is null or not numeric.
         /// </summary>
-        public string flag(object str)
+        public string flag(object value)
         {
-            if (Convert.ToInt32(str.ToString()) == 1)
+            if (Convert.ToInt32(value.ToString()) == 1)
             {
                 return "<font color='#999999'>正在处理</font>";
             }
-            if (Convert.ToInt32(str.ToString()) == 2)
+            if (Convert.ToInt32(value.ToString()) == 2)
             {
                 return "<font color='#009900'>交易成功</font>";
             }
-            if (Convert.ToInt32(str.ToString()) == 3)
+            if (Convert.ToInt32(value.ToString()) == 3)
             {
                 return "<font color='red'>交易失败</font>";
             }

@@ -29,19 +29,19 @@ namespace Evnetia.Web.admin
 
         /// <summary>
         /// Maps flag 1, 2 and 3 to coloured status HTML, and any other number to empty text. It
-        /// throws if str is null or not numeric.
+        /// throws if value is null or not numeric.
         /// </summary>
-        public string fmt_flag(object str)
+        public string fmt_flag(object value)
         {
-            if (Convert.ToInt32(str.ToString()) == 1)
+            if (Convert.ToInt32(value.ToString()) == 1)
             {
                 return "<font color='#999999'>正在处理</font>";
             }
-            if (Convert.ToInt32(str.ToString()) == 2)
+            if (Convert.ToInt32(value.ToString()) == 2)
             {
                 return "<font color='#009900'>交易成功</font>";
             }
-            if (Convert.ToInt32(str.ToString()) == 3)
+            if (Convert.ToInt32(value.ToString()) == 3)
             {
                 return "<font color='red'>交易失败</font>";
             }

@@ -30,11 +30,11 @@ namespace Evnetia.Web.admin
         /// </summary>
         private void batch_do(int type_code)
         {
-            string str = V6.ChkSql(base.Request.Form["id"]);
-            if ((str != "") && Regex.IsMatch(str ?? "", @"^\d+(,\d+)*$"))
+            string chk_id = V6.ChkSql(base.Request.Form["id"]);
+            if ((chk_id != "") && Regex.IsMatch(chk_id, @"^\d+(,\d+)*$"))
             {
                 SqlConnection connection = new SqlConnection(this.strConn);
-                string cmdText = "UPDATE V6_user SET is_lock=" + type_code + " WHERE id IN (" + str + ")";
+                string cmdText = "UPDATE V6_user SET is_lock=" + type_code + " WHERE id IN (" + chk_id + ")";
                 SqlCommand command = new SqlCommand(cmdText, connection);
                 connection.Open();
                 command.ExecuteNonQuery();
@@ -49,17 +49,17 @@ namespace Evnetia.Web.admin
         /// </summary>
         private void data_grid()
         {
-            SqlConnection selectCommand = new SqlConnection(this.strConn);
-            string sqlCommand = "SELECT id, user_name, true_name, sex, tel, email, is_lock FROM V6_user";
+            SqlConnection connection = new SqlConnection(this.strConn);
+            string cmdText = "SELECT id, user_name, true_name, sex, tel, email, is_lock FROM V6_user";
             string keyword = base.Request["keyword"];
-            string str3 = V6.ChkSql(base.Request["keyword_type"]);
+            string chk_keyword_type = V6.ChkSql(base.Request["keyword_type"]);
             // Only identifier-like column names are appended. Any other value drops the WHERE
             // clause.
-            if ((str3 != null) && (str3 != "") && Regex.IsMatch(str3, @"^[A-Za-z_][A-Za-z0-9_.]*$"))
+            if ((chk_keyword_type != null) && (chk_keyword_type != "") && Regex.IsMatch(chk_keyword_type, @"^[A-Za-z_][A-Za-z0-9_.]*$"))
             {
-                sqlCommand = sqlCommand + " WHERE " + str3 + " LIKE @keyword";
+                cmdText = cmdText + " WHERE " + chk_keyword_type + " LIKE @keyword";
             }
-            SqlDataAdapter adapter = new SqlDataAdapter(sqlCommand, selectCommand);
+            SqlDataAdapter adapter = new SqlDataAdapter(cmdText, connection);
             // An empty keyword becomes "%%", which matches every non-null value in the filtered
             // column.
             adapter.SelectCommand.Parameters.AddWithValue("@keyword", "%" + keyword + "%");
@@ -77,11 +77,11 @@ namespace Evnetia.Web.admin
         /// </summary>
         protected void del(object sender, EventArgs e)
         {
-            string str = V6.ChkSql(base.Request.Form["id"]);
-            if ((str != "") && Regex.IsMatch(str ?? "", @"^\d+(,\d+)*$"))
+            string chk_id = V6.ChkSql(base.Request.Form["id"]);
+            if ((chk_id != "") && Regex.IsMatch(chk_id, @"^\d+(,\d+)*$"))
             {
                 SqlConnection connection = new SqlConnection(this.strConn);
-                string cmdText = "DELETE FROM V6_user WHERE id IN (" + str + ")";
+                string cmdText = "DELETE FROM V6_user WHERE id IN (" + chk_id + ")";
                 SqlCommand command = new SqlCommand(cmdText, connection);
                 connection.Open();
                 command.ExecuteNonQuery();
