@@ -40,27 +40,27 @@ namespace Evnetia.Web
             DataSet ds = new DataSet();        //将数据库表格读入内存中
             
             myadapter.Fill(ds);
-            int page_size = Convert.ToInt32(10);
+            int page_size = 10;
 			int p_now = 1;
-			int p_count = ds.Tables[0].Rows.Count;
-			int p_num = p_count / page_size;
+			int record_count = ds.Tables[0].Rows.Count;
+			int p_num = record_count / page_size;
 			if(Request["page"] != null && Request["page"] != ""){
 				int.TryParse(Request["page"], out p_now);
 			}
 			if (p_now < 1) p_now = 1;
-			int tmp_p = p_count % page_size;
-			if(tmp_p == 0)
-				tmp_p = p_num;
+			int page_count = record_count % page_size;
+			if(page_count == 0)
+				page_count = p_num;
 			else
-				tmp_p = p_num + 1;
-			int s_tmp_p = page_size * (p_now - 1);
-			myadapter.Fill(ds,s_tmp_p,page_size,"new_ask");//建一个表"new_ask",只存放部分数据
+				page_count = p_num + 1;
+			int start_record = page_size * (p_now - 1);
+			myadapter.Fill(ds,start_record,page_size,"new_ask");//建一个表"new_ask",只存放部分数据
 			
 			list.DataSource = ds.Tables["new_ask"];
 			list.DataBind();
 			
-			page_list.Text = "共" + p_count + "条记录，分&nbsp;";
-			for (int i = 1; i <= tmp_p; i++) {
+			page_list.Text = "共" + record_count + "条记录，分&nbsp;";
+			for (int i = 1; i <= page_count; i++) {
 				page_list.Text += "<a href='?keyword="+HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(Request["keyword"]))+"&keyword_type="+HttpUtility.HtmlAttributeEncode(HttpUtility.UrlEncode(Request["keyword_type"]))+"&page=" + i + "'>";
 				if (p_now == i) {
 					page_list.Text += "<b class='abs_page'>" + i + "</b>";

@@ -33,20 +33,20 @@ namespace Evnetia.Web
 			SqlConnection conn = new SqlConnection(strConn);
 			SqlCommand cmdHitsUp = new SqlCommand(strHitsUp, conn);
 			cmdHitsUp.Parameters.Add("@id", SqlDbType.NVarChar, 50).Value = id;
-			SqlCommand cmdNews = new SqlCommand(strSql, conn);
-			SqlCommand cmdNewNews = new SqlCommand(strNews, conn);
-			cmdNewNews.Parameters.Add("@id", SqlDbType.NVarChar, 50).Value = id;
+			SqlCommand cmdHot = new SqlCommand(strSql, conn);
+			SqlCommand cmdNews = new SqlCommand(strNews, conn);
+			cmdNews.Parameters.Add("@id", SqlDbType.NVarChar, 50).Value = id;
 			
 			conn.Open();
 			
 			cmdHitsUp.ExecuteNonQuery();
 			
-			SqlDataReader dr = cmdNews.ExecuteReader();
+			SqlDataReader dr = cmdHot.ExecuteReader();
 			Repeater_hot.DataSource = dr;
 			Repeater_hot.DataBind();
 			dr.Close();
 			
-			dr = cmdNewNews.ExecuteReader();
+			dr = cmdNews.ExecuteReader();
 			if (dr.Read()) {
 				Title += "_" + dr[0].ToString();
 				title.Text = dr[0].ToString();

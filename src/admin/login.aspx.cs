@@ -52,8 +52,8 @@ namespace Evnetia.Web.admin
 					strSql = "UPDATE V6_admin SET login_num=login_num+1, this_login_time=@this_login_time, last_login_time=this_login_time, this_login_ip=@this_login_ip, last_login_ip=this_login_ip WHERE admin_name=@admin_name";
 
 					SqlCommand cmd1 = new SqlCommand(strSql, conn);
-					cmd1.Parameters.Add("@this_login_time", SqlDbType.DateTime).Value = System.DateTime.Now;
-					cmd1.Parameters.Add("@this_login_ip", SqlDbType.NVarChar, 32).Value = Evnetia.V6Class.V6.ChkSql(Request.ServerVariables["REMOTE_ADDR"]);
+					cmd1.Parameters.Add("@this_login_time", SqlDbType.DateTime).Value = DateTime.Now;
+					cmd1.Parameters.Add("@this_login_ip", SqlDbType.NVarChar, 32).Value = V6.ChkSql(Request.ServerVariables["REMOTE_ADDR"]);
 					cmd1.Parameters.Add("@admin_name", SqlDbType.NVarChar, 32).Value = u;
 
 					SqlDataReader dr;
